@@ -1,7 +1,6 @@
 // Stand-in for the reader vendor's RfidApiLib.dll (RfidApiLib.RfidApi) together with the UHF reader on the serial port.
 // No reader is attached here: the tag in the reader's field is kept in memory, one for the whole process.
 // Replace this project with a reference to the real DLL to drive a real reader.
-using System;
 
 namespace RfidApiLib
 {
