@@ -260,7 +260,6 @@ namespace UHFUSBConnectorForm
             {
                 byte major = 0;
                 byte minor = 0;
-                string strFw = "";
 
                 command = Api.OpenCommPort(_portName);
                 if (0 != command)
@@ -278,8 +277,7 @@ namespace UHFUSBConnectorForm
                 }
 
                 LogMessage("Connect the reader success!");
-                strFw = string.Format("The reader's firmware version is:V{0:d2}.{1:d2}", major, minor);
-                LogMessage(strFw);
+                LogMessage(string.Format("The reader's firmware version is:V{0:d2}.{1:d2}", major, minor));
 
                 return true;
             }
