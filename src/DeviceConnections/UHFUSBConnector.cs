@@ -914,7 +914,6 @@ namespace UHFUSBConnectorForm
 
             Byte[] EPC = new Byte[16];
             string strOut = "";
-            String tmp;
 
             try
             {
@@ -928,8 +927,7 @@ namespace UHFUSBConnectorForm
                 {
                     for (int crun = 0; crun < EPCLEN * 2; crun++)
                     {
-                        tmp = String.Format("{0:X2}", EPC[crun]);
-                        strOut += tmp;
+                        strOut += String.Format("{0:X2}", EPC[crun]);
                     }
 
                     LogMessage("Read success! " + strOut);
