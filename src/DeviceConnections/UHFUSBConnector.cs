@@ -961,9 +961,7 @@ namespace UHFUSBConnectorForm
 
                 LogMessage("tagToWrite: " + tagNumber);
                 
-                var strTmp = tagNumber;
-                
-                var arr = strTmp.Split(' ');
+                var arr = tagNumber.Split(' ');
                 foreach (var temp in arr)
                 {
                     if (temp != string.Empty)
